@@ -203,8 +203,8 @@ namespace Dbasic {
 				tdRunning=Thread.CurrentThread;
 				b4pdir=System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 				cPPC="true";
-				if(b4pdir.StartsWith("file:\\")) {
-					b4pdir=b4pdir.Remove(0,6);
+				if(b4pdir.StartsWith("file:\\") || b4pdir.StartsWith("file:/")) {
+					b4pdir=b4pdir.Remove(0,b4pdir.StartsWith("file:\\")?6:5);
 					if(Environment.OSVersion.Platform!=PlatformID.WinCE) {
 						cPPC="false";
 					}

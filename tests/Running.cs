@@ -1,0 +1,119 @@
+// Runs the program through its own start, new b4p(args), on an STA thread of its own, and drives it as the text box
+// and the menus do. Every wait is bounded; every message box is answered.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Dbasic;
+using Xunit;
+
+namespace Dbasic.Tests {
+	public sealed class Running : IDisposable {
+		public b4p Program;
+		private readonly StringWriter output = new StringWriter();
+		private readonly TextWriter console = Console.Out;
+		private readonly ManualResetEvent ready = new ManualResetEvent(false);
+		private readonly Thread thread;
+		public readonly List<string> Boxes = new List<string>();
+
+		public Running() {
+			Console.SetOut(TextWriter.Synchronized(output));
+			thread = new Thread(() => {
+				EventHandler idle = null;
+				idle = delegate {
+					Application.Idle -= idle;
+					Program = (b4p)Thread.GetData(Thread.GetNamedDataSlot("b4p"));
+					ready.Set();
+				};
+				Application.Idle += idle;
+				new b4p(new string[0]);
+				ready.Set();
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
+			thread.Start();
+			Assert.True(ready.WaitOne(30000), "the program did not reach its message loop");
+		}
+
+		public static string Folder {
+			get { return Path.GetDirectoryName(typeof(b4p).Assembly.Location); }
+		}
+
+		public string[] Sounds {
+			get { lock (output) return output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries); }
+		}
+
+		public bool Ended {
+			get { return !thread.IsAlive; }
+		}
+
+		// Runs an action on the program's thread without waiting for it, as a key or a click does.
+		public void Post(Action action) {
+			Program.mainForm.BeginInvoke(action);
+		}
+
+		public void Key(string key) {
+			Post(() => {
+				Program.sender = "__io_first";
+				((b4p.del1)Program.htSubs["__io_mykey"])(key);
+			});
+		}
+
+		public void Sub(string name) {
+			Post(() => ((b4p.del0)Program.htSubs[name])());
+		}
+
+		public T OnUi<T>(Func<T> read) {
+			return (T)Program.mainForm.Invoke(read);
+		}
+
+		public static void WaitFor(Func<bool> condition, string what, int ms = 20000) {
+			DateTime end = DateTime.Now.AddMilliseconds(ms);
+			while (!condition()) {
+				Assert.True(DateTime.Now < end, "timed out waiting for " + what);
+				Thread.Sleep(20);
+			}
+		}
+
+		public void WaitForSound(string file, int count = 1) {
+			WaitFor(() => Array.FindAll(Sounds, s => s == file).Length >= count, file + " x" + count);
+		}
+
+		// Waits for a message box, records "title: text" and answers it.
+		public string Answer(DialogResult result) {
+			string seen = null;
+			WaitFor(() => {
+				Program.mainForm.Invoke((Action)(() => {
+					foreach (Form f in Application.OpenForms) {
+						if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
+						var field = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+						seen = f.Text + ": " + field.GetValue(f);
+						f.DialogResult = result;
+						return;
+					}
+				}));
+				return seen != null;
+			}, "a message box");
+			Boxes.Add(seen);
+			return seen;
+		}
+
+		public void Dispose() {
+			try {
+				for (int i = 0; i < 20 && thread.IsAlive; i++) {
+					Program.mainForm.BeginInvoke((Action)(() => {
+						foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>())) {
+							if (f.GetType().Name == "MessageBoxForm") f.DialogResult = DialogResult.No;
+						}
+						Program.mainForm.Close();
+					}));
+					thread.Join(500);
+				}
+			} catch (InvalidOperationException) {
+			}
+			Console.SetOut(console);
+		}
+	}
+}
