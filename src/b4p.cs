@@ -1067,7 +1067,7 @@ namespace Dbasic {
 				ShowError(exx,"_main_directions");return("");
 			}
 		}
-		private string __main_prestart() {
+		private string __main_prestart(string var__main_k) {
 			try {
 				__main_game_begin();
 
@@ -1431,7 +1431,7 @@ namespace Dbasic {
 			string a="";
 			string b="";
 			try {
-				if(((hssNET.Channel1)htControls["__main_lostchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				if(htControls["__main_lostchannel"]!=null && ((hssNET.Channel1)htControls["__main_lostchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
 					((hssNET.Channel1)htControls["__main_lostchannel"]).StopChannel();
 				}
 				if(((hssNET.Sound)htControls["__main_lost"]!=null) && ((hssNET.Sound)htControls["__main_lost"]!=null)) {
@@ -2365,7 +2365,7 @@ namespace Dbasic {
 			htSubs.Add("__main_key_check",new del1(__main_key_check));
 			htSubs.Add("__main_game_begin",new del0(__main_game_begin));
 			htSubs.Add("__main_start_over",new del0(__main_start_over));
-			htSubs.Add("__main_prestart",new del0(__main_prestart));
+			htSubs.Add("__main_prestart",new del1(__main_prestart));
 			htSubs.Add("__main_directions",new del0(__main_directions));
 			htSubs.Add("__main_direcagain",new del0(__main_direcagain));
 			htSubs.Add("__main_directionsyesno",new del1(__main_directionsyesno));

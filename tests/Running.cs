@@ -13,13 +13,15 @@ namespace Dbasic.Tests {
 	public sealed class Running : IDisposable {
 		public b4p Program;
 		private readonly StringWriter output = new StringWriter();
+		private readonly TextWriter sync;
 		private readonly TextWriter console = Console.Out;
 		private readonly ManualResetEvent ready = new ManualResetEvent(false);
 		private readonly Thread thread;
 		public readonly List<string> Boxes = new List<string>();
 
 		public Running() {
-			Console.SetOut(TextWriter.Synchronized(output));
+			sync = TextWriter.Synchronized(output);
+			Console.SetOut(sync);
 			thread = new Thread(() => {
 				EventHandler idle = null;
 				idle = delegate {
@@ -42,7 +44,7 @@ namespace Dbasic.Tests {
 		}
 
 		public string[] Sounds {
-			get { lock (output) return output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries); }
+			get { lock (sync) return output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries); }
 		}
 
 		public bool Ended {
@@ -79,6 +81,34 @@ namespace Dbasic.Tests {
 
 		public void WaitForSound(string file, int count = 1) {
 			WaitFor(() => Array.FindAll(Sounds, s => s == file).Length >= count, file + " x" + count);
+		}
+
+		// Reads one of the program's own variables, such as var__main_errors.
+		public string Var(string name) {
+			return OnUi(() => (string)typeof(b4p).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Program));
+		}
+
+		public int Interval {
+			get { return OnUi(() => ((System.Windows.Forms.Timer)Program.htControls["__main_wack"]).Interval); }
+		}
+
+		public string Displayed {
+			get { return File.ReadAllText(Path.Combine(Folder, "displayed.txt")); }
+		}
+
+		// Waits for the next round's letter and gives its key.
+		public string NextLetter() {
+			int start = Sounds.Length;
+			string letter = null;
+			WaitFor(() => {
+				string[] now = Sounds;
+				for (int i = start; i < now.Length; i++) {
+					int code;
+					if (int.TryParse(Path.GetFileNameWithoutExtension(now[i]), out code)) letter = ((char)code).ToString();
+				}
+				return letter != null && Var("var__io_input") == "true";
+			}, "a letter");
+			return letter;
 		}
 
 		// Waits for a message box, records "title: text" and answers it.
