@@ -602,6 +602,11 @@ namespace Dbasic {
 
 					var__emailer_textname=__emailer_textbox2.Text;
 
+				} else {
+					var__emailer_usertext=__emailer_textbox2.Text;
+
+					var__emailer_cm="false";
+
 				}
 				__emailer_textbox2.multiline=bool.Parse("true".ToLower(cul));
 

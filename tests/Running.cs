@@ -67,6 +67,15 @@ namespace Dbasic.Tests {
 			Post(() => ((b4p.del0)Program.htSubs[name])());
 		}
 
+		// Clicks an item of a form's menu bar, as the mouse does; the path is the item's place in each menu.
+		public void Click(Form form, params int[] path) {
+			Post(() => {
+				Menu.MenuItemCollection items = form.Menu.MenuItems;
+				for (int i = 0; i < path.Length - 1; i++) items = items[path[i]].MenuItems;
+				items[path[path.Length - 1]].PerformClick();
+			});
+		}
+
 		public T OnUi<T>(Func<T> read) {
 			return (T)Program.mainForm.Invoke(read);
 		}

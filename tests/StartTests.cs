@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -37,10 +38,12 @@ namespace Dbasic.Tests {
 					Running.WaitFor(() => { lock (lines) return lines.Contains("welcome.wav"); }, "the intro");
 					Assert.True(File.Exists(Path.Combine(Running.Folder, "displayed.txt")));
 					Running.WaitFor(() => {
-						string window = Xdotool("search --name Wack-a-Mole").Split('\n')[0];
+						string window = Xdotool("search --name Wack-a-Mole").Split('\n').Last();
 						if (window != "") Xdotool("mousemove --window " + window + " 20 10 click 1");
 						return program.WaitForExit(500);
 					}, "the program to end");
+				} catch (Exception e) {
+					throw new Exception(e.Message + " after " + string.Join(" ", lines), e);
 				} finally {
 					if (!program.HasExited) program.Kill();
 				}
