@@ -874,6 +874,14 @@ namespace Dbasic {
 
 				var__io_speech="false";
 
+				var__updater_myappname="Wack-a-Mole";
+
+				var__updater_myappexe=Assembly.GetExecutingAssembly().Location;
+
+				var__updater_pversion="1.0";
+
+				var__updater_upd="wackamole.txt";
+
 				__io_show("Wack-a-Mole","wack");
 
 				__io_printwithnotime("wack-a-mole");
@@ -1786,6 +1794,14 @@ namespace Dbasic {
 				ShowError(exx,"_updater_features_close");return("");
 			}
 		}
+		private string __updater_closefeatures_click() {
+			try {
+				__updater_features.close();
+				return "";
+			} catch(System.Exception exx) {
+				ShowError(exx,"_updater_closefeatures_click");return("");
+			}
+		}
 		private string __updater_pathonly(string var__updater_f) {
 			string a="";
 			try {
@@ -1793,8 +1809,6 @@ namespace Dbasic {
 				while(!(var__updater_f[(int)((a=="")?(0):(double.Parse(a,cul)))].ToString()=="\\")) {
 					a=(((a=="")?(0):(double.Parse(a,cul))) - 1).ToString(cul);
 				}
-
-				a=(((a=="")?(0):(double.Parse(a,cul))) - 1).ToString(cul); //get rid of that pesky \ character
 
 				return Other.SubString(var__updater_f,0,(int)((a=="")?(0):(double.Parse(a,cul))));
 			} catch(System.Exception exx) {
@@ -2350,6 +2364,7 @@ namespace Dbasic {
 			htSubs.Add("__updater_anyannouncements",new del0(__updater_anyannouncements));
 			htSubs.Add("__updater_updates_keypress",new del1(__updater_updates_keypress));
 			htSubs.Add("__updater_featurese_gotfocus",new del0(__updater_featurese_gotfocus));
+			htSubs.Add("__updater_closefeatures_click",new del0(__updater_closefeatures_click));
 			htSubs.Add("__updater_pathonly",new del1(__updater_pathonly));
 			htSubs.Add("__updater_features_close",new del0(__updater_features_close));
 			htSubs.Add("__updater_getdown",new del0(__updater_getdown));
