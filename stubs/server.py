@@ -30,8 +30,12 @@ class Handler(BaseHTTPRequestHandler):
         elif url.path == "/cgi-bin/errorlog.exw":
             query = parse_qs(url.query)
             fields = [query.get(name, [""])[0] for name in ("program", "version", "desc")]
-            with open(os.path.join(FOLDER, "errorlog.txt"), "a", encoding="utf-8") as f:
-                f.write("\t".join(fields) + "\n")
+            try:
+                with open(os.path.join(FOLDER, "errorlog.txt"), "a", encoding="utf-8") as f:
+                    f.write("\t".join(fields) + "\n")
+            except OSError:
+                self.send_error(500, "the error log can't be written")
+                return
             text = "ok"
         else:
             self.send_error(404)

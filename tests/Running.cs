@@ -120,7 +120,7 @@ namespace Dbasic.Tests {
 			return letter;
 		}
 
-		// Waits for a message box, records "title: text" and answers it.
+		// Waits for a message box, records "title: text" and answers it (None leaves it open).
 		public string Answer(DialogResult result) {
 			string seen = null;
 			WaitFor(() => {
@@ -129,7 +129,7 @@ namespace Dbasic.Tests {
 						if (f.GetType().Name != "MessageBoxForm" || !f.Visible) continue;
 						var field = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 						seen = f.Text + ": " + field.GetValue(f);
-						f.DialogResult = result;
+						if (result != DialogResult.None) f.DialogResult = result; // None: look, and leave it open
 						return;
 					}
 				}));
