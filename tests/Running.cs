@@ -25,6 +25,7 @@ namespace Dbasic.Tests {
 			thread = new Thread(() => {
 				EventHandler idle = null;
 				idle = delegate {
+					if (Thread.CurrentThread != thread) return; // another program's message loop
 					Application.Idle -= idle;
 					Program = (b4p)Thread.GetData(Thread.GetNamedDataSlot("b4p"));
 					ready.Set();
