@@ -43,12 +43,15 @@ namespace Dbasic {
 			return "_" + module + "_" + name;
 		}
 
-		// Plays a WAV file without waiting; its name goes to standard output, there being no sound device here.
+		// Under Mono, SoundPlayer keeps a thread spinning without end when ALSA finds no sound card (no /dev/snd).
+		private static readonly bool soundDevice = Environment.OSVersion.Platform != PlatformID.Unix || Directory.Exists("/dev/snd");
+
+		// Plays a WAV file without waiting; its name also goes to standard output, so that one can follow what sounded.
 		public void Sound(string path) {
 			SoundPlayer player = new SoundPlayer(path);
 			player.Load();
 			Console.WriteLine(Path.GetFileName(path));
-			player.Play();
+			if (soundDevice) player.Play();
 		}
 
 		public string SubString(string s, int start, int count) {
