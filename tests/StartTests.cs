@@ -15,6 +15,7 @@ namespace Dbasic.Tests {
 					"out.wav", "laugh.wav", "bonk.wav", "in.wav", "welcome.wav" }, p.Sounds);
 				Assert.Equal("Wack-a-Mole", p.OnUi(() => p.Program.mainForm.Text));
 				Assert.Equal("Close|Options", p.OnUi(() => string.Join("|", p.Program.mainForm.Menu.MenuItems.Cast<MenuItem>().Select(m => m.Text))));
+				Assert.True(p.OnUi(() => ((Control)p.Program.htControls["__io_first"]).Focused));
 				Assert.Empty(p.Boxes);
 				p.Key("x");
 				p.WaitForSound("welcome.wav", 2);
@@ -22,6 +23,11 @@ namespace Dbasic.Tests {
 				Running.WaitFor(() => p.Sounds.Length == 17, "a round");
 				Assert.Equal("out.wav", p.Sounds[15]);
 				Assert.Matches("^(9[7-9]|1[01][0-9]|12[0-2])\\.wav$", p.Sounds[16]);
+
+				p.Post(() => p.Program.mainForm.Close()); // the window's own close box
+				Running.WaitFor(() => p.Ended, "the program to end");
+				Assert.Equal("close.wav", p.Sounds.Last());
+				Assert.False(File.Exists(Path.Combine(Running.Folder, "displayed.txt")));
 			}
 		}
 
