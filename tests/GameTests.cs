@@ -105,7 +105,7 @@ namespace Dbasic.Tests {
 				string[] levels = { "two.wav", "three.wav", "four.wav", "five.wav" };
 				int[] intervals = { 1300, 1000, 800, 600 };
 				for (int hit = 1; hit <= 100; hit++) {
-					p.Key(p.NextLetter() ?? "");
+					p.Key(p.NextLetter());
 					Running.WaitFor(() => p.Var("var__main_speed") == hit.ToString(), "a hit");
 					if (hit % 20 == 0 && hit < 100) {
 						p.WaitForSound(levels[hit / 20 - 1]);

@@ -64,10 +64,6 @@ namespace Dbasic.Tests {
 			});
 		}
 
-		public void Sub(string name) {
-			Post(() => ((b4p.del0)Program.htSubs[name])());
-		}
-
 		// Clicks an item of a form's menu bar, as the mouse does; the path is the item's place in each menu.
 		public void Click(Form form, params int[] path) {
 			Post(() => {
