@@ -643,7 +643,7 @@ namespace Dbasic {
 				__updater_hw=new System.Hardware();
 				htControls["__updater_hw"]=__updater_hw;
 				CEnhancedObject.htShemotAzamim[__updater_hw]="__updater_hw";
-				System.Hardware.RunAppAtTime(b4pdir + "TrySendingAgain.exe",(long)new DateTime((long)DateTime.Now.Ticks).AddHours((double)0).AddMinutes((double)0).AddSeconds((double)20).Ticks);
+				System.Hardware.RunAppAtTime(Path.Combine(b4pdir,"TrySendingAgain.exe"),(long)new DateTime((long)DateTime.Now.Ticks).AddHours((double)0).AddMinutes((double)0).AddSeconds((double)20).Ticks);
 				(System.Windows.Forms.MessageBox.Show("We are sorry, but we are unable to send your message at this time. Your machine will keep trying. You can still use your machine normally.","Emailer",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 				return "";
 			} catch(System.Exception exx) {
@@ -698,7 +698,7 @@ namespace Dbasic {
 				__updater_hw=new System.Hardware();
 				htControls["__updater_hw"]=__updater_hw;
 				CEnhancedObject.htShemotAzamim[__updater_hw]="__updater_hw";
-				System.Hardware.RunAppAtTime(b4pdir + "TrySendingErrorAgain.exe",(long)new DateTime((long)DateTime.Now.Ticks).AddHours((double)0).AddMinutes((double)0).AddSeconds((double)20).Ticks);
+				System.Hardware.RunAppAtTime(Path.Combine(b4pdir,"TrySendingErrorAgain.exe"),(long)new DateTime((long)DateTime.Now.Ticks).AddHours((double)0).AddMinutes((double)0).AddSeconds((double)20).Ticks);
 				return "";
 			} catch(System.Exception exx) {
 				if(check_error>0) {
