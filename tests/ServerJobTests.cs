@@ -107,7 +107,7 @@ namespace Dbasic.Tests {
 				Type(p, "Jane Doe");
 				p.Click(Emailer(p), Send);
 				Assert.StartsWith("Emailer: We are sorry, but we are unable to send your message at this time.", p.Answer(DialogResult.OK));
-				Assert.Contains(p.Sounds, line => line.StartsWith("RunAppAtTime " + Running.Folder + "/TrySendingAgain.exe at "));
+				Assert.Contains(p.Sounds, line => line.StartsWith("RunAppAtTime " + Path.Combine(Running.Folder, "TrySendingAgain.exe") + " at "));
 
 				p.Click(Emailer(p), Cancel);
 				Running.WaitFor(() => !p.OnUi(() => Emailer(p).Visible), "Cancel to close the message form");

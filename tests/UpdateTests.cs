@@ -148,7 +148,7 @@ namespace Dbasic.Tests {
 				Assert.Equal(Download, p.Answer(DialogResult.Yes));
 				Assert.StartsWith("Update Unsuccessful:", p.Answer(DialogResult.OK));
 				Assert.Equal(new[] { "Wack-a-Mole", "1.0", "wack.zip is reported as corrupted." }, File.ReadAllLines(Path.Combine(Running.Folder, "error.dat")));
-				Assert.Contains(p.Sounds, line => line.StartsWith("RunAppAtTime " + Running.Folder + "/TrySendingErrorAgain.exe at "));
+				Assert.Contains(p.Sounds, line => line.StartsWith("RunAppAtTime " + Path.Combine(Running.Folder, "TrySendingErrorAgain.exe") + " at "));
 				Assert.Equal(6, p.Boxes.Count);
 			}
 		}
