@@ -2028,8 +2028,8 @@ namespace Dbasic {
 
 				//****** no informative messages if on the notepad
 				if(cPPC.ToLower(cul)=="true") {
-					if(!(File.Exists(Path.Combine(b4pdir,"\\" + var__io_f)).ToString().ToLower(cul).ToLower(cul)=="true")) {
-						htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,"\\" + var__io_f),false,System.Text.Encoding.UTF8));
+					if(!(File.Exists(Path.Combine(b4pdir,var__io_f)).ToString().ToLower(cul).ToLower(cul)=="true")) {
+						htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,var__io_f),false,System.Text.Encoding.UTF8));
 
 						if(htStreams.Contains("_io_c")) {
 							((IStream)htStreams["_io_c"]).Close();
