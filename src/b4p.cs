@@ -569,7 +569,7 @@ namespace Dbasic {
 						goto RETRY_1;
 					}
 				}
-				if(__emailer_textbox2.Text.Length<10 && __emailer_textbox2.multiline.ToString().ToLower(cul).ToLower(cul)=="true") {
+				if(__emailer_textbox2.Text.Length<10 && __emailer_textbox2.multiline.ToString().ToLower(cul)=="true") {
 					(System.Windows.Forms.MessageBox.Show("The message has to be at least ten characters or more! Either type in an appropriate message, or activate the CANCEL option to abort and return to the program.","Invalid Input",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 					return "";
 				} else if(!(var__emailer_s.ToLower(cul)=="true") && LCompareEqual(var__emailer_textname,"")) {
@@ -722,7 +722,7 @@ namespace Dbasic {
 				var__emailer_l=var__emailer_m.Length-1;
 				var__emailer_i=(var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul));
 				while(var__emailer_i<=var__emailer_l) {
-					if(!(char.IsDigit(var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))].ToString()[0]).ToString().ToLower(cul).ToLower(cul)=="true") && !(char.IsLetter(var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))].ToString()[0]).ToString().ToLower(cul).ToLower(cul)=="true")) {
+					if(!(char.IsDigit(var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))].ToString()[0]).ToString().ToLower(cul)=="true") && !(char.IsLetter(var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))].ToString()[0]).ToString().ToLower(cul)=="true")) {
 						a=a + "%" + __emailer_bw.DecToHex((int)var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))].ToString()[0]);
 					} else {
 						a += var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))];
@@ -967,17 +967,17 @@ namespace Dbasic {
 
 					do {
 
-					} while(((hssNET.Channel1)htControls["__main_outchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true");
+					} while(((hssNET.Channel1)htControls["__main_outchannel"]).Playing.ToString().ToLower(cul)=="true");
 					((hssNET.Channel1)htControls["__main_laughchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_laugh.Value()));
 
 					do {
 
-					} while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true");
+					} while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul)=="true");
 					((hssNET.Channel1)htControls["__main_inchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_in.Value()));
 
 					do {
 
-					} while(((hssNET.Channel1)htControls["__main_inchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true");
+					} while(((hssNET.Channel1)htControls["__main_inchannel"]).Playing.ToString().ToLower(cul)=="true");
 					{
 						double m;
 						var__main_d=(m=var__main_i=var__main_i+1).ToString(cul);
@@ -988,7 +988,7 @@ namespace Dbasic {
 
 				do {
 
-				} while(((hssNET.Channel1)htControls["__main_outchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true");
+				} while(((hssNET.Channel1)htControls["__main_outchannel"]).Playing.ToString().ToLower(cul)=="true");
 				Other.Sound(Path.Combine(b4pdir,"laugh.wav"));
 
 				Thread.Sleep(500);
@@ -1034,7 +1034,7 @@ namespace Dbasic {
 			string a="";
 			string b="";
 			try {
-				if(((hssNET.Channel1)htControls["__main_welcomechannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				if(((hssNET.Channel1)htControls["__main_welcomechannel"]).Playing.ToString().ToLower(cul)=="true") {
 					((hssNET.Channel1)htControls["__main_welcomechannel"]).StopChannel();
 				}
 				if(((hssNET.Channel1)htControls["__main_welcomechannel"]!=null) && ((hssNET.Channel1)htControls["__main_welcomechannel"] is IDisposable)) {
@@ -1051,7 +1051,7 @@ namespace Dbasic {
 				} else if(LCompareEqual(var__main_instruct,"n") || LCompareEqual(var__main_instruct,"N")) {
 					__main_game_begin();
 
-				} else if(!CompareEqual(var__main_instruct,a) && !CompareEqual(var__main_instruct,b) && (!CompareEqual(var__main_instruct,a) && !CompareEqual(var__main_instruct,b)).ToString().ToLower(cul).ToLower(cul)=="true") {
+				} else if(!CompareEqual(var__main_instruct,a) && !CompareEqual(var__main_instruct,b) && (!CompareEqual(var__main_instruct,a) && !CompareEqual(var__main_instruct,b)).ToString().ToLower(cul)=="true") {
 					__main_direcagain();
 
 				}
@@ -1112,7 +1112,7 @@ namespace Dbasic {
 
 				((hssNET.Channel1)htControls["__main_outchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_out.Value()));
 
-				while(((hssNET.Channel1)htControls["__main_outchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_outchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				var__main_rn=rnd.Next(97,123).ToString(cul);
@@ -1161,12 +1161,12 @@ namespace Dbasic {
 
 				((hssNET.Channel1)htControls["__main_inchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_in.Value()));
 
-				while(((hssNET.Channel1)htControls["__main_bonkchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_bonkchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((hssNET.Channel1)htControls["__main_owchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(((hssNET.Sound)htControls["__main_ow"]).Value()));
 
-				while(((hssNET.Channel1)htControls["__main_owchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_owchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				var__main_speed=(((var__main_speed=="")?(0):(double.Parse(var__main_speed,cul))) + (double)1).ToString(cul);
@@ -1214,7 +1214,7 @@ namespace Dbasic {
 				CEnhancedObject.AddEventsForUnknownControls((hssNET.Channel1)htControls["__main_twochannel"],"__main_twochannel");
 				((hssNET.Channel1)htControls["__main_twochannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(((hssNET.Sound)htControls["__main_twosound"]).Value()));
 
-				while(((hssNET.Channel1)htControls["__main_twochannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_twochannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_wack"]).Interval=1300;
@@ -1253,7 +1253,7 @@ namespace Dbasic {
 				CEnhancedObject.AddEventsForUnknownControls((hssNET.Channel1)htControls["__main_threechannel"],"__main_threechannel");
 				((hssNET.Channel1)htControls["__main_threechannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(((hssNET.Sound)htControls["__main_threesound"]).Value()));
 
-				while(((hssNET.Channel1)htControls["__main_threechannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_threechannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_wack"]).Interval=1000;
@@ -1292,7 +1292,7 @@ namespace Dbasic {
 				CEnhancedObject.AddEventsForUnknownControls((hssNET.Channel1)htControls["__main_fourchannel"],"__main_fourchannel");
 				((hssNET.Channel1)htControls["__main_fourchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(((hssNET.Sound)htControls["__main_foursound"]).Value()));
 
-				while(((hssNET.Channel1)htControls["__main_fourchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_fourchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_wack"]).Interval=800;
@@ -1331,7 +1331,7 @@ namespace Dbasic {
 				CEnhancedObject.AddEventsForUnknownControls((hssNET.Channel1)htControls["__main_fivechannel"],"__main_fivechannel");
 				((hssNET.Channel1)htControls["__main_fivechannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(((hssNET.Sound)htControls["__main_fivesound"]).Value()));
 
-				while(((hssNET.Channel1)htControls["__main_fivechannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_fivechannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_wack"]).Interval=600;
@@ -1363,17 +1363,17 @@ namespace Dbasic {
 
 				((hssNET.Channel1)htControls["__main_inchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_in.Value()));
 
-				while(((hssNET.Channel1)htControls["__main_inchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_inchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((hssNET.Channel1)htControls["__main_laughchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_laugh.Value()));
 
-				while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((hssNET.Channel1)htControls["__main_slowchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(((hssNET.Sound)htControls["__main_slow"]).Value()));
 
-				while(((hssNET.Channel1)htControls["__main_slowchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_slowchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				var__main_errors=(((var__main_errors=="")?(0):(double.Parse(var__main_errors,cul))) + (double)1).ToString(cul);
@@ -1398,17 +1398,17 @@ namespace Dbasic {
 			try {
 				((hssNET.Channel1)htControls["__main_laughchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_laugh.Value()));
 
-				while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((hssNET.Channel1)htControls["__main_laughchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_laugh.Value()));
 
-				while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				((hssNET.Channel1)htControls["__main_laughchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_laugh.Value()));
 
-				while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_laughchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				var__io_letters="true";
@@ -1432,7 +1432,7 @@ namespace Dbasic {
 
 				((hssNET.Channel1)htControls["__main_lostchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(((hssNET.Sound)htControls["__main_lost"]).Value()));
 
-				while(((hssNET.Channel1)htControls["__main_lostchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				while(((hssNET.Channel1)htControls["__main_lostchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					Application.DoEvents();
 				}
 				return "";
@@ -1444,7 +1444,7 @@ namespace Dbasic {
 			string a="";
 			string b="";
 			try {
-				if(htControls["__main_lostchannel"]!=null && ((hssNET.Channel1)htControls["__main_lostchannel"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+				if(htControls["__main_lostchannel"]!=null && ((hssNET.Channel1)htControls["__main_lostchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					((hssNET.Channel1)htControls["__main_lostchannel"]).StopChannel();
 				}
 				if(((hssNET.Sound)htControls["__main_lost"]!=null) && ((hssNET.Sound)htControls["__main_lost"]!=null)) {
@@ -1474,7 +1474,7 @@ namespace Dbasic {
 					((hssNET.Sound)htControls["__main_playagain"]).load(b4pdir + "/playagain.wav");
 					((hssNET.Channel1)htControls["__main_pagain"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(((hssNET.Sound)htControls["__main_playagain"]).Value()));
 
-					while(((hssNET.Channel1)htControls["__main_pagain"]).Playing.ToString().ToLower(cul).ToLower(cul)=="true") {
+					while(((hssNET.Channel1)htControls["__main_pagain"]).Playing.ToString().ToLower(cul)=="true") {
 						Application.DoEvents();
 					}
 					if(((hssNET.Sound)htControls["__main_playagain"]!=null) && ((hssNET.Sound)htControls["__main_playagain"]!=null)) {
@@ -1501,7 +1501,7 @@ namespace Dbasic {
 					}
 					Other.Sound(Path.Combine(b4pdir,"later.wav"));
 
-				} else if(!CompareEqual(var__main_a,a) && !CompareEqual(var__main_a,b) && (!CompareEqual(var__main_a,a) && !CompareEqual(var__main_a,b)).ToString().ToLower(cul).ToLower(cul)=="true") {
+				} else if(!CompareEqual(var__main_a,a) && !CompareEqual(var__main_a,b) && (!CompareEqual(var__main_a,a) && !CompareEqual(var__main_a,b)).ToString().ToLower(cul)=="true") {
 					__main_bagain();
 
 					return "";
@@ -1628,7 +1628,7 @@ namespace Dbasic {
 					__emailer_response.Value=__emailer_request.GetResponse();
 					a=__emailer_response.GetString();
 					__emailer_response.Close();
-					if((!LCompareEqual(a,"none")).ToString().ToLower(cul).ToLower(cul)=="true") {
+					if((!LCompareEqual(a,"none")).ToString().ToLower(cul)=="true") {
 						(System.Windows.Forms.MessageBox.Show(a,"THIS IS A PUBLIC RENRADEX ANNOUNCEMENT.",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 					}
 				}
@@ -1653,7 +1653,7 @@ namespace Dbasic {
 				}
 				File.Delete(Path.Combine(b4pdir,var__updater_upd));
 				var__updater_temp=a.Split("\r\n".ToCharArray());
-				if((!CompareEqual(var__updater_pversion,((var__updater_temp[0]==null)?(b):(var__updater_temp[0])))).ToString().ToLower(cul).ToLower(cul)=="true") {
+				if((!CompareEqual(var__updater_pversion,((var__updater_temp[0]==null)?(b):(var__updater_temp[0])))).ToString().ToLower(cul)=="true") {
 					c=((int)System.Windows.Forms.MessageBox.Show(var__updater_myappname + " version " + ((var__updater_temp[0]==null)?(d):(var__updater_temp[0])) + " is now available! Would you like to read the changes and enhancements?","Updater",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString(cul);
 
 					if(LCompareEqual(c,"6")) {
@@ -1860,7 +1860,7 @@ namespace Dbasic {
 				__emailer_response.Value=__emailer_request.GetResponse();
 				a=__emailer_response.GetString();
 				__emailer_response.Close();
-				if((!LCompareEqual(a,"none")).ToString().ToLower(cul).ToLower(cul)=="true") {
+				if((!LCompareEqual(a,"none")).ToString().ToLower(cul)=="true") {
 					(System.Windows.Forms.MessageBox.Show(a,"THIS IS A PUBLIC RENRADEX ANNOUNCEMENT.",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 					return "true";
 				}
@@ -1919,8 +1919,8 @@ namespace Dbasic {
 				}
 				if(!(((int)(var__io_key[0])).ToString()=="13")) {
 					if(!(var__io_numbers.ToLower(cul)=="true")) {
-						if(char.IsDigit(var__io_key[0]).ToString().ToLower(cul).ToLower(cul)=="true") {
-							if(!((!(cPPC.ToLower(cul)=="true")).ToString().ToLower(cul).ToLower(cul)=="true") || !(((var__io_seing=="")?(0):(double.Parse(var__io_seing,cul)))>(double)0)) {
+						if(char.IsDigit(var__io_key[0]).ToString().ToLower(cul)=="true") {
+							if(!((!(cPPC.ToLower(cul)=="true")).ToString().ToLower(cul)=="true") || !(((var__io_seing=="")?(0):(double.Parse(var__io_seing,cul)))>(double)0)) {
 								((Dbasic.EnhancedControls.CEnhancedTextBox)htControls[sender]).handled=true;
 
 								return "";
@@ -1928,21 +1928,21 @@ namespace Dbasic {
 						}
 					}
 					if(!(var__io_punctuation.ToLower(cul)=="true")) {
-						if(char.IsPunctuation(var__io_key[0]).ToString().ToLower(cul).ToLower(cul)=="true") {
+						if(char.IsPunctuation(var__io_key[0]).ToString().ToLower(cul)=="true") {
 							((Dbasic.EnhancedControls.CEnhancedTextBox)htControls[sender]).handled=true;
 
 							return "";
 						}
 					}
 					if(!(var__io_letters.ToLower(cul)=="true")) {
-						if(char.IsLetter(var__io_key[0]).ToString().ToLower(cul).ToLower(cul)=="true") {
+						if(char.IsLetter(var__io_key[0]).ToString().ToLower(cul)=="true") {
 							((Dbasic.EnhancedControls.CEnhancedTextBox)htControls[sender]).handled=true;
 
 							return "";
 						}
 					}
 					if(!(var__io_controlchars.ToLower(cul)=="true")) {
-						if((!(char.IsLetter(var__io_key[0]).ToString().ToLower(cul).ToLower(cul)=="true") && !(char.IsDigit(var__io_key[0]).ToString().ToLower(cul).ToLower(cul)=="true") && !(char.IsPunctuation(var__io_key[0]).ToString().ToLower(cul).ToLower(cul)=="true")).ToString().ToLower(cul).ToLower(cul)=="true") {
+						if((!(char.IsLetter(var__io_key[0]).ToString().ToLower(cul)=="true") && !(char.IsDigit(var__io_key[0]).ToString().ToLower(cul)=="true") && !(char.IsPunctuation(var__io_key[0]).ToString().ToLower(cul)=="true")).ToString().ToLower(cul)=="true") {
 							((Dbasic.EnhancedControls.CEnhancedTextBox)htControls[sender]).handled=true;
 
 							return "";
@@ -2028,7 +2028,7 @@ namespace Dbasic {
 
 				//****** no informative messages if on the notepad
 				if(cPPC.ToLower(cul)=="true") {
-					if(!(File.Exists(Path.Combine(b4pdir,var__io_f)).ToString().ToLower(cul).ToLower(cul)=="true")) {
+					if(!(File.Exists(Path.Combine(b4pdir,var__io_f)).ToString().ToLower(cul)=="true")) {
 						htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,var__io_f),false,System.Text.Encoding.UTF8));
 
 						if(htStreams.Contains("_io_c")) {
@@ -2060,7 +2060,7 @@ namespace Dbasic {
 				}
 				if(cPPC.ToLower(cul)=="true") {
 					((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__io_go"]).Interval=(int)(((var__io_i=="")?(0):(double.Parse(var__io_i,cul))) * 1000);
-					if(((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_first"]).Enabled.ToString().ToLower(cul).ToLower(cul)=="true") {
+					if(((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_first"]).Enabled.ToString().ToLower(cul)=="true") {
 						((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_second"]).Enabled=bool.Parse("true".ToLower(cul));
 
 						((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_second"]).Visible=bool.Parse("true".ToLower(cul));
@@ -2132,7 +2132,7 @@ namespace Dbasic {
 
 				}
 				if(cPPC.ToLower(cul)=="true") {
-					if(((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_first"]).Enabled.ToString().ToLower(cul).ToLower(cul)=="true") {
+					if(((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_first"]).Enabled.ToString().ToLower(cul)=="true") {
 						((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_second"]).Enabled=bool.Parse("true".ToLower(cul));
 
 						((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_second"]).Visible=bool.Parse("true".ToLower(cul));
@@ -2168,7 +2168,7 @@ namespace Dbasic {
 		}
 		private string __io_thisform_gotfocus() {
 			try {
-				if(((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_first"]).Enabled.ToString().ToLower(cul).ToLower(cul)=="true") {
+				if(((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_first"]).Enabled.ToString().ToLower(cul)=="true") {
 					((Dbasic.EnhancedControls.CEnhancedTextBox)htControls["__io_first"]).Focus();
 
 				} else {
@@ -2202,7 +2202,7 @@ namespace Dbasic {
 					htStreams.Remove("_io_c");
 					System.GC.Collect();
 				}
-				if(((Dbasic.EnhancedControls.CEnhancedLabel)htControls["__io_label1"]).MyEnabled.ToString().ToLower(cul).ToLower(cul)=="true") {
+				if(((Dbasic.EnhancedControls.CEnhancedLabel)htControls["__io_label1"]).MyEnabled.ToString().ToLower(cul)=="true") {
 					((Dbasic.EnhancedControls.CEnhancedLabel)htControls["__io_label2"]).MyEnabled=bool.Parse("true".ToLower(cul));
 					((Dbasic.EnhancedControls.CEnhancedLabel)htControls["__io_label2"]).Refresh();
 
@@ -2315,7 +2315,7 @@ namespace Dbasic {
 			try {
 				var__updater_onlycheck="true";
 
-				if((!(__updater_check().ToLower(cul)=="true")).ToString().ToLower(cul).ToLower(cul)=="true") {
+				if((!(__updater_check().ToLower(cul)=="true")).ToString().ToLower(cul)=="true") {
 
 					(System.Windows.Forms.MessageBox.Show("There are no updates available for this program.","Update Request",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 				}
@@ -2334,7 +2334,7 @@ namespace Dbasic {
 		}
 		private string __io_checkforannouncements_click() {
 			try {
-				if((!(__updater_anyannouncements().ToLower(cul)=="true")).ToString().ToLower(cul).ToLower(cul)=="true") {
+				if((!(__updater_anyannouncements().ToLower(cul)=="true")).ToString().ToLower(cul)=="true") {
 
 					(System.Windows.Forms.MessageBox.Show("There are no new important announcements at this time.","Check for Announcements",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 				}
