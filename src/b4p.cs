@@ -273,7 +273,7 @@ namespace Dbasic {
 			if(htControls["__emailer_emailere"]!=null) {
 				CEnhancedObject.htShemotAzamim.Remove(htControls["__emailer_emailere"]);
 			}
-			__emailer_emailere=new ControlEvents.ControlEvents((Control)(Control)CEnhancedObject.GetControlStringOrRef("emailer","form1"));
+			__emailer_emailere=new ControlEvents.ControlEvents((Control)CEnhancedObject.GetControlStringOrRef("emailer","form1"));
 			htControls["__emailer_emailere"]=__emailer_emailere;
 			CEnhancedObject.htShemotAzamim[__emailer_emailere]="__emailer_emailere";
 			__emailer_emailere.GotFocus+=new System.EventHandler(CEnhancedObject.MetapelEruim);
@@ -299,7 +299,7 @@ namespace Dbasic {
 			if(htControls["__updater_featurese"]!=null) {
 				CEnhancedObject.htShemotAzamim.Remove(htControls["__updater_featurese"]);
 			}
-			__updater_featurese=new ControlEvents.ControlEvents((Control)(Control)CEnhancedObject.GetControlStringOrRef("updater","features"));
+			__updater_featurese=new ControlEvents.ControlEvents((Control)CEnhancedObject.GetControlStringOrRef("updater","features"));
 			htControls["__updater_featurese"]=__updater_featurese;
 			CEnhancedObject.htShemotAzamim[__updater_featurese]="__updater_featurese";
 			__updater_featurese.GotFocus+=new System.EventHandler(CEnhancedObject.MetapelEruim);
@@ -456,7 +456,7 @@ namespace Dbasic {
 			if(htControls["__io_thisform"]!=null) {
 				CEnhancedObject.htShemotAzamim.Remove(htControls["__io_thisform"]);
 			}
-			__io_thisform=new ControlEvents.ControlEvents((Control)(Control)CEnhancedObject.GetControlStringOrRef("io","form1"));
+			__io_thisform=new ControlEvents.ControlEvents((Control)CEnhancedObject.GetControlStringOrRef("io","form1"));
 			htControls["__io_thisform"]=__io_thisform;
 			CEnhancedObject.htShemotAzamim[__io_thisform]="__io_thisform";
 			__io_thisform.GotFocus+=new System.EventHandler(CEnhancedObject.MetapelEruim);
@@ -512,7 +512,7 @@ namespace Dbasic {
 			__io_checkforannouncements.NewMenuItem("Check for Announcements",bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("true".ToLower(cul)));
 			__io_mi2.AddMenuItem(__io_checkforannouncements.ControlRef);
 			__io_mm.AddMenuItem(__io_mi2.ControlRef);
-			__io_mm.AddMainMenu((Form)(Control)CEnhancedObject.GetControlStringOrRef("io","Form1"));
+			__io_mm.AddMainMenu((Form)CEnhancedObject.GetControlStringOrRef("io","Form1"));
 			//******* delete any displayed history file
 			File.Delete(Path.Combine(b4pdir,b4pdir+"\\displayed.txt"));
 			return "";
@@ -591,7 +591,7 @@ namespace Dbasic {
 				if(LCompareEqual(var__emailer_textname,"")) {
 					a=__emailer_textbox2.Text.IndexOf(" ",0).ToString(cul);
 
-					if(LCompareEqual(a,((double)-1).ToString(cul))) {
+					if(LCompareEqual(a,"-1")) {
 						(System.Windows.Forms.MessageBox.Show("Please enter your first and last name separated by a space then activate the SEND option again.","Invalid Input",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 						__emailer_textbox2.Focus();
 						return "";
@@ -615,7 +615,7 @@ namespace Dbasic {
 				htStreams.Add("_emailer_c",new CStreamWriter(Path.Combine(b4pdir,"m.txt"),true,System.Text.Encoding.ASCII));
 				dateFormat="dddd, mmmm dd, yyyy".ToLower(cul).Replace("m","M");
 				timeFormat="hh:mm tt".Replace("M","m").Replace("S","s").Replace("T","t");
-				((StreamWriter)htStreams["_emailer_c"]).WriteLine("Message written on "+new DateTime((long)DateTime.Now.Ticks).ToString(dateFormat,cul)+" at "+new DateTime((long)DateTime.Now.Ticks).ToString(timeFormat,cul)+".");
+				((StreamWriter)htStreams["_emailer_c"]).WriteLine("Message written on "+new DateTime(DateTime.Now.Ticks).ToString(dateFormat,cul)+" at "+new DateTime(DateTime.Now.Ticks).ToString(timeFormat,cul)+".");
 				((StreamWriter)htStreams["_emailer_c"]).WriteLine(var__emailer_usertext+"\r\n");
 
 				if(htStreams.Contains("_emailer_c")) {
@@ -643,7 +643,7 @@ namespace Dbasic {
 				__updater_hw=new System.Hardware();
 				htControls["__updater_hw"]=__updater_hw;
 				CEnhancedObject.htShemotAzamim[__updater_hw]="__updater_hw";
-				System.Hardware.RunAppAtTime(Path.Combine(b4pdir,"TrySendingAgain.exe"),(long)new DateTime((long)DateTime.Now.Ticks).AddHours((double)0).AddMinutes((double)0).AddSeconds((double)20).Ticks);
+				System.Hardware.RunAppAtTime(Path.Combine(b4pdir,"TrySendingAgain.exe"),new DateTime(DateTime.Now.Ticks).AddHours(0).AddMinutes(0).AddSeconds(20).Ticks);
 				(System.Windows.Forms.MessageBox.Show("We are sorry, but we are unable to send your message at this time. Your machine will keep trying. You can still use your machine normally.","Emailer",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 				return "";
 			} catch(System.Exception exx) {
@@ -698,7 +698,7 @@ namespace Dbasic {
 				__updater_hw=new System.Hardware();
 				htControls["__updater_hw"]=__updater_hw;
 				CEnhancedObject.htShemotAzamim[__updater_hw]="__updater_hw";
-				System.Hardware.RunAppAtTime(Path.Combine(b4pdir,"TrySendingErrorAgain.exe"),(long)new DateTime((long)DateTime.Now.Ticks).AddHours((double)0).AddMinutes((double)0).AddSeconds((double)20).Ticks);
+				System.Hardware.RunAppAtTime(Path.Combine(b4pdir,"TrySendingErrorAgain.exe"),new DateTime(DateTime.Now.Ticks).AddHours(0).AddMinutes(0).AddSeconds(20).Ticks);
 				return "";
 			} catch(System.Exception exx) {
 				if(check_error>0) {
@@ -762,7 +762,7 @@ namespace Dbasic {
 				}
 				__emailer_textbox2.Text=__emailer_textbox2.Text + var__emailer_key;
 
-				__emailer_textbox2.SelectionStart=(int)__emailer_textbox2.Text.Length;
+				__emailer_textbox2.SelectionStart=__emailer_textbox2.Text.Length;
 				__emailer_textbox2.Focus();
 
 				__emailer_textbox1.handled=true;
@@ -1743,7 +1743,7 @@ namespace Dbasic {
 				__updater_hw=new System.Hardware();
 				htControls["__updater_hw"]=__updater_hw;
 				CEnhancedObject.htShemotAzamim[__updater_hw]="__updater_hw";
-				System.Hardware.RunAppAtTime(var__updater_myappexe,(long)new DateTime((long)DateTime.Now.Ticks).AddHours((double)0).AddMinutes((double)0).AddSeconds((double)5).Ticks);
+				System.Hardware.RunAppAtTime(var__updater_myappexe,new DateTime(DateTime.Now.Ticks).AddHours(0).AddMinutes(0).AddSeconds(5).Ticks);
 				if(mainForm!=null) {
 					mainForm.Close();
 				} else {
