@@ -1031,8 +1031,6 @@ namespace Dbasic {
 			}
 		}
 		private string __main_directionsyesno(string var__main_dyn) {
-			string a="";
-			string b="";
 			try {
 				if(((hssNET.Channel1)htControls["__main_welcomechannel"]).Playing.ToString().ToLower(cul)=="true") {
 					((hssNET.Channel1)htControls["__main_welcomechannel"]).StopChannel();
@@ -1051,7 +1049,7 @@ namespace Dbasic {
 				} else if(LCompareEqual(var__main_instruct,"n") || LCompareEqual(var__main_instruct,"N")) {
 					__main_game_begin();
 
-				} else if(!CompareEqual(var__main_instruct,a) && !CompareEqual(var__main_instruct,b) && (!CompareEqual(var__main_instruct,a) && !CompareEqual(var__main_instruct,b)).ToString().ToLower(cul)=="true") {
+				} else if(!CompareEqual(var__main_instruct,"")) {
 					__main_direcagain();
 
 				}
@@ -1218,7 +1216,7 @@ namespace Dbasic {
 					Application.DoEvents();
 				}
 				((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_wack"]).Interval=1300;
-				if(((hssNET.Sound)htControls["__main_twosound"]!=null) && ((hssNET.Sound)htControls["__main_twosound"]!=null)) {
+				if(htControls["__main_twosound"]!=null) {
 					CEnhancedObject.htShemotAzamim.Remove(((hssNET.Sound)htControls["__main_twosound"]));
 					((IDisposable)(hssNET.Sound)htControls["__main_twosound"]).Dispose();
 					htControls.Remove("__main_twosound");
@@ -1257,7 +1255,7 @@ namespace Dbasic {
 					Application.DoEvents();
 				}
 				((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_wack"]).Interval=1000;
-				if(((hssNET.Sound)htControls["__main_threesound"]!=null) && ((hssNET.Sound)htControls["__main_threesound"]!=null)) {
+				if(htControls["__main_threesound"]!=null) {
 					CEnhancedObject.htShemotAzamim.Remove(((hssNET.Sound)htControls["__main_threesound"]));
 					((IDisposable)(hssNET.Sound)htControls["__main_threesound"]).Dispose();
 					htControls.Remove("__main_threesound");
@@ -1296,7 +1294,7 @@ namespace Dbasic {
 					Application.DoEvents();
 				}
 				((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_wack"]).Interval=800;
-				if(((hssNET.Sound)htControls["__main_foursound"]!=null) && ((hssNET.Sound)htControls["__main_foursound"]!=null)) {
+				if(htControls["__main_foursound"]!=null) {
 					CEnhancedObject.htShemotAzamim.Remove(((hssNET.Sound)htControls["__main_foursound"]));
 					((IDisposable)(hssNET.Sound)htControls["__main_foursound"]).Dispose();
 					htControls.Remove("__main_foursound");
@@ -1335,7 +1333,7 @@ namespace Dbasic {
 					Application.DoEvents();
 				}
 				((Dbasic.EnhancedControls.CEnhancedTimer)htControls["__main_wack"]).Interval=600;
-				if(((hssNET.Sound)htControls["__main_fivesound"]!=null) && ((hssNET.Sound)htControls["__main_fivesound"]!=null)) {
+				if(htControls["__main_fivesound"]!=null) {
 					CEnhancedObject.htShemotAzamim.Remove(((hssNET.Sound)htControls["__main_fivesound"]));
 					((IDisposable)(hssNET.Sound)htControls["__main_fivesound"]).Dispose();
 					htControls.Remove("__main_fivesound");
@@ -1441,13 +1439,11 @@ namespace Dbasic {
 			}
 		}
 		private string __main_again(string var__main_a) {
-			string a="";
-			string b="";
 			try {
 				if(htControls["__main_lostchannel"]!=null && ((hssNET.Channel1)htControls["__main_lostchannel"]).Playing.ToString().ToLower(cul)=="true") {
 					((hssNET.Channel1)htControls["__main_lostchannel"]).StopChannel();
 				}
-				if(((hssNET.Sound)htControls["__main_lost"]!=null) && ((hssNET.Sound)htControls["__main_lost"]!=null)) {
+				if(htControls["__main_lost"]!=null) {
 					CEnhancedObject.htShemotAzamim.Remove(((hssNET.Sound)htControls["__main_lost"]));
 					((IDisposable)(hssNET.Sound)htControls["__main_lost"]).Dispose();
 					htControls.Remove("__main_lost");
@@ -1477,7 +1473,7 @@ namespace Dbasic {
 					while(((hssNET.Channel1)htControls["__main_pagain"]).Playing.ToString().ToLower(cul)=="true") {
 						Application.DoEvents();
 					}
-					if(((hssNET.Sound)htControls["__main_playagain"]!=null) && ((hssNET.Sound)htControls["__main_playagain"]!=null)) {
+					if(htControls["__main_playagain"]!=null) {
 						CEnhancedObject.htShemotAzamim.Remove(((hssNET.Sound)htControls["__main_playagain"]));
 						((IDisposable)(hssNET.Sound)htControls["__main_playagain"]).Dispose();
 						htControls.Remove("__main_playagain");
@@ -1501,7 +1497,7 @@ namespace Dbasic {
 					}
 					Other.Sound(Path.Combine(b4pdir,"later.wav"));
 
-				} else if(!CompareEqual(var__main_a,a) && !CompareEqual(var__main_a,b) && (!CompareEqual(var__main_a,a) && !CompareEqual(var__main_a,b)).ToString().ToLower(cul)=="true") {
+				} else if(!CompareEqual(var__main_a,"")) {
 					__main_bagain();
 
 					return "";
