@@ -722,16 +722,13 @@ namespace Dbasic {
 				var__emailer_l=var__emailer_m.Length-1;
 				var__emailer_i=(var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul));
 				while(var__emailer_i<=var__emailer_l) {
-					if(!(char.IsDigit(var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))].ToString()[0]).ToString().ToLower(cul)=="true") && !(char.IsLetter(var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))].ToString()[0]).ToString().ToLower(cul)=="true")) {
-						a=a + "%" + __emailer_bw.DecToHex((int)var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))].ToString()[0]);
+					if(!(char.IsDigit(var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))]).ToString().ToLower(cul)=="true") && !(char.IsLetter(var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))]).ToString().ToLower(cul)=="true")) {
+						a=a + "%" + __emailer_bw.DecToHex((int)var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))]);
 					} else {
 						a += var__emailer_m[(int)((var__emailer_d=="")?(0):(double.Parse(var__emailer_d,cul)))];
 					}
 
-					{
-						double m;
-						var__emailer_d=(m=var__emailer_i=var__emailer_i+1).ToString(cul);
-					}
+					var__emailer_d=(var__emailer_i=var__emailer_i+1).ToString(cul);
 				}
 
 				return a;
@@ -917,7 +914,6 @@ namespace Dbasic {
 			}
 		}
 		private string __main_intro() {
-			string a="";
 			string var__main_d="";
 			double var__main_l,var__main_i;
 			try {
@@ -956,8 +952,6 @@ namespace Dbasic {
 				CEnhancedObject.htShemotAzamim[__main_bonk]="__main_bonk";
 				__main_bonk.load(b4pdir + "/bonk.wav");
 
-				a="0";
-
 				var__main_d="0";
 
 				var__main_l=2;
@@ -978,10 +972,7 @@ namespace Dbasic {
 					do {
 
 					} while(((hssNET.Channel1)htControls["__main_inchannel"]).Playing.ToString().ToLower(cul)=="true");
-					{
-						double m;
-						var__main_d=(m=var__main_i=var__main_i+1).ToString(cul);
-					}
+					var__main_d=(var__main_i=var__main_i+1).ToString(cul);
 				}
 
 				((hssNET.Channel1)htControls["__main_outchannel"]).Value=((hssNET.Speaker)htControls["__main_speaker"]).channel((int)((hssNET.Speaker)htControls["__main_speaker"]).playSound(__main_out.Value()));
@@ -1581,13 +1572,11 @@ namespace Dbasic {
 
 		//***** updater subs
 		private string __updater_check() {
-			string a = "",b="",c="",d="";
+			string a="",c="";
 			int check_error=0;
 			try {
 				if(err_updater_check>0) {
-					d=(string)localVars[3];
-					c=(string)localVars[2];
-					b=(string)localVars[1];
+					c=(string)localVars[1];
 					a=(string)localVars[0];
 					if(err_updater_check==1) {
 						err_updater_check=0;
@@ -1649,8 +1638,8 @@ namespace Dbasic {
 				}
 				File.Delete(Path.Combine(b4pdir,var__updater_upd));
 				var__updater_temp=a.Split("\r\n".ToCharArray());
-				if((!CompareEqual(var__updater_pversion,((var__updater_temp[0]==null)?(b):(var__updater_temp[0])))).ToString().ToLower(cul)=="true") {
-					c=((int)System.Windows.Forms.MessageBox.Show(var__updater_myappname + " version " + ((var__updater_temp[0]==null)?(d):(var__updater_temp[0])) + " is now available! Would you like to read the changes and enhancements?","Updater",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString(cul);
+				if((!CompareEqual(var__updater_pversion,var__updater_temp[0])).ToString().ToLower(cul)=="true") {
+					c=((int)System.Windows.Forms.MessageBox.Show(var__updater_myappname + " version " + var__updater_temp[0] + " is now available! Would you like to read the changes and enhancements?","Updater",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString(cul);
 
 					if(LCompareEqual(c,"6")) {
 						__updater_showfeatures();
@@ -1665,16 +1654,15 @@ namespace Dbasic {
 				if(check_error>0) {
 					lastError=exx;
 					err_updater_check=check_error;
-					localVars=new object[]{a,b,c,d};
+					localVars=new object[]{a,c};
 					return __updater_check();
 				}
 				ShowError(exx,"_updater_check");return("");
 			}
 		}
 		private string __updater_showfeatures() {
-			string temp10="";
 			try {
-				__updater_updates.Text=(var__updater_temp[3]==null)?(temp10):(var__updater_temp[3]);
+				__updater_updates.Text=var__updater_temp[3];
 
 				__updater_features.show();
 
@@ -1684,18 +1672,10 @@ namespace Dbasic {
 			}
 		}
 		private string __updater_getdown() {
-			string a="",b="",c="",d="",e="",temp6="",temp7="",temp8="",temp3="";
+			string a="";
 			int check_error=0;
 			try {
 				if(err_updater_getdown>0) {
-					temp3=(string)localVars[8];
-					temp8=(string)localVars[7];
-					temp7=(string)localVars[6];
-					temp6=(string)localVars[5];
-					e=(string)localVars[4];
-					d=(string)localVars[3];
-					c=(string)localVars[2];
-					b=(string)localVars[1];
 					a=(string)localVars[0];
 					if(err_updater_getdown==1) {
 						err_updater_getdown=0;
@@ -1718,10 +1698,10 @@ namespace Dbasic {
 				check_error=1;
 				DOWNLOAD:;
 				__updater_files.Open("RenraDex.example","<update-ftp-user>","<update-ftp-password>");
-				__updater_files.GetFile(((var__updater_temp[1]==null)?(b):(var__updater_temp[1])),((var__updater_temp[2]==null)?(c):(var__updater_temp[2])));
+				__updater_files.GetFile(var__updater_temp[1],var__updater_temp[2]);
 				__updater_files.Close();
 				//**** check if zip file has been downloaded
-				if(Other.SubString(((var__updater_temp[1]==null)?(d):(var__updater_temp[1])),(int)(((var__updater_temp[1]==null)?(e).Length:((var__updater_temp[1]).Length))-3),3)=="zip") {
+				if(Other.SubString(var__updater_temp[1],var__updater_temp[1].Length-3,3)=="zip") {
 					check_error=2;
 					if(htControls["__updater_dzip"]!=null) {
 						CEnhancedObject.htShemotAzamim.Remove(htControls["__updater_dzip"]);
@@ -1729,7 +1709,7 @@ namespace Dbasic {
 					__updater_dzip=new dzZipLib.dzZipLib();
 					htControls["__updater_dzip"]=__updater_dzip;
 					CEnhancedObject.htShemotAzamim[__updater_dzip]="__updater_dzip";
-					__updater_dzip.UnZipFiles(__updater_pathonly(((var__updater_temp[2]==null)?(temp6):(var__updater_temp[2]))),(var__updater_temp[2]==null)?(temp7):(var__updater_temp[2]));
+					__updater_dzip.UnZipFiles(__updater_pathonly(var__updater_temp[2]),var__updater_temp[2]);
 				}
 				(System.Windows.Forms.MessageBox.Show("The update was installed successfully. To finish the update, the program must be restarted.","Update!",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 
@@ -1766,9 +1746,9 @@ namespace Dbasic {
 				return "";
 				RETRY_2:;
 				//********now to delete the zip
-				File.Delete(Path.Combine(b4pdir,((var__updater_temp[2]==null)?(temp8):(var__updater_temp[2]))));
+				File.Delete(Path.Combine(b4pdir,var__updater_temp[2]));
 				//********reporting the unscessful or corrupted download
-				__emailer_softwaremessage(((var__updater_temp[1]==null)?(temp3):(var__updater_temp[1])) + " is reported as corrupted.");
+				__emailer_softwaremessage(var__updater_temp[1] + " is reported as corrupted.");
 				(System.Windows.Forms.MessageBox.Show("The file that was downloaded is corrupted and has been reported to RenraDex. The program will continue after you push OK.","Update Unsuccessful",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 
 				return "";
@@ -1776,7 +1756,7 @@ namespace Dbasic {
 				if(check_error>0) {
 					lastError=exx;
 					err_updater_getdown=check_error;
-					localVars=new object[]{a,b,c,d,e,temp6,temp7,temp8,temp3};
+					localVars=new object[]{a};
 					return __updater_getdown();
 				}
 				ShowError(exx,"_updater_getdown");return("");
