@@ -1641,7 +1641,7 @@ namespace Dbasic {
 				if((!CompareEqual(var__updater_pversion,var__updater_temp[0])).ToString().ToLower(cul)=="true") {
 					c=((int)System.Windows.Forms.MessageBox.Show(var__updater_myappname + " version " + var__updater_temp[0] + " is now available! Would you like to read the changes and enhancements?","Updater",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString(cul);
 
-					if(LCompareEqual(c,"6")) {
+					if(LCompareEqual(c,((int)DialogResult.Yes).ToString(cul))) {
 						__updater_showfeatures();
 					} else {
 						__updater_getdown();
@@ -1692,7 +1692,7 @@ namespace Dbasic {
 				}
 				a=((int)System.Windows.Forms.MessageBox.Show("Want to download and install this update?","Downloader",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString(cul);
 
-				if(LCompareEqual(a,"7")) {
+				if(LCompareEqual(a,((int)DialogResult.No).ToString(cul))) {
 					return "";
 				}
 				check_error=1;
@@ -1729,7 +1729,7 @@ namespace Dbasic {
 				RETRY_1:;
 				a=((int)System.Windows.Forms.MessageBox.Show("Please make sure you are connected to the Internet, and then try again.","Cannot download files",MessageBoxButtons.RetryCancel,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString(cul);
 
-				if(LCompareEqual(a,"4")) {
+				if(LCompareEqual(a,((int)DialogResult.Retry).ToString(cul))) {
 
 					goto DOWNLOAD;
 
@@ -2235,7 +2235,7 @@ namespace Dbasic {
 		}
 		private string __io_wantspeech() {
 			try {
-				if(((int)System.Windows.Forms.MessageBox.Show("","speech",MessageBoxButtons.YesNo,MessageBoxIcon.None,MessageBoxDefaultButton.Button1) ).ToString(cul)=="7") {
+				if(((int)System.Windows.Forms.MessageBox.Show("","speech",MessageBoxButtons.YesNo,MessageBoxIcon.None,MessageBoxDefaultButton.Button1) ).ToString(cul)==((int)DialogResult.No).ToString(cul)) {
 					var__io_speech="false";
 
 				}
