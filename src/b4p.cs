@@ -514,7 +514,7 @@ namespace Dbasic {
 			__io_mm.AddMenuItem(__io_mi2.ControlRef);
 			__io_mm.AddMainMenu((Form)CEnhancedObject.GetControlStringOrRef("io","Form1"));
 			//******* delete any displayed history file
-			File.Delete(Path.Combine(b4pdir,b4pdir+"\\displayed.txt"));
+			File.Delete(Path.Combine(b4pdir,"displayed.txt"));
 			return "";
 		}
 
@@ -1941,7 +1941,7 @@ namespace Dbasic {
 
 						var__io_k="0";
 
-						htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,b4pdir+"\\displayed.txt"),true,System.Text.Encoding.ASCII));
+						htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,"displayed.txt"),true,System.Text.Encoding.ASCII));
 						((StreamWriter)htStreams["_io_c"]).WriteLine(((Dbasic.EnhancedControls.CEnhancedTextBox)htControls[sender]).Text);
 
 						if(htStreams.Contains("_io_c")) {
@@ -1980,7 +1980,7 @@ namespace Dbasic {
 
 						return "";
 					}
-					htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,b4pdir+"\\displayed.txt"),true,System.Text.Encoding.ASCII));
+					htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,"displayed.txt"),true,System.Text.Encoding.ASCII));
 					((StreamWriter)htStreams["_io_c"]).WriteLine(var__io_key + " = " + ((int)(var__io_key[0])).ToString());
 
 					if(htStreams.Contains("_io_c")) {
@@ -2022,7 +2022,7 @@ namespace Dbasic {
 		}
 		private string __io_printandtime(string var__io_c,string var__io_i,string var__io_cc) {
 			try {
-				htStreams.Add("_io_d",new CStreamWriter(Path.Combine(b4pdir,b4pdir+"\\displayed.txt"),true,System.Text.Encoding.ASCII));
+				htStreams.Add("_io_d",new CStreamWriter(Path.Combine(b4pdir,"displayed.txt"),true,System.Text.Encoding.ASCII));
 				((StreamWriter)htStreams["_io_d"]).WriteLine(var__io_c);
 
 				if(htStreams.Contains("_io_d")) {
@@ -2095,7 +2095,7 @@ namespace Dbasic {
 		}
 		private string __io_printwithnotime(string var__io_c) {
 			try {
-				htStreams.Add("_io_d",new CStreamWriter(Path.Combine(b4pdir,b4pdir+"\\displayed.txt"),true,System.Text.Encoding.ASCII));
+				htStreams.Add("_io_d",new CStreamWriter(Path.Combine(b4pdir,"displayed.txt"),true,System.Text.Encoding.ASCII));
 				((StreamWriter)htStreams["_io_d"]).WriteLine(var__io_c);
 
 				if(htStreams.Contains("_io_d")) {
@@ -2170,7 +2170,7 @@ namespace Dbasic {
 		}
 		private string __io_displaystatus(string var__io_t,string var__io_i,string var__io_c) {
 			try {
-				htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,b4pdir+"\\displayed.txt"),true,System.Text.Encoding.ASCII));
+				htStreams.Add("_io_c",new CStreamWriter(Path.Combine(b4pdir,"displayed.txt"),true,System.Text.Encoding.ASCII));
 				((StreamWriter)htStreams["_io_c"]).WriteLine(var__io_t);
 
 				if(htStreams.Contains("_io_c")) {
@@ -2278,7 +2278,7 @@ namespace Dbasic {
 		}
 		private string __io_form1_close() {
 			try {
-				File.Delete(Path.Combine(b4pdir,b4pdir+"\\displayed.txt"));
+				File.Delete(Path.Combine(b4pdir,"displayed.txt"));
 
 				__main_closemainprogram();
 
