@@ -85,7 +85,7 @@ namespace Dbasic {
 		private string var__updater_onlycheck="";
 		private MainMenu.MenuItem __io_checkforupdates;
 		private MainMenu.MainMenu __io_mm;
-		private MainMenu.MenuItem __io_mi2;
+		private MainMenu.MenuItem __io_options;
 		private MainMenu.MenuItem __io_sendmessage;
 		private MainMenu.MenuItem __io_closeprogram;
 		private MainMenu.MenuItem __io_checkforannouncements;
@@ -109,7 +109,7 @@ namespace Dbasic {
 		private string var__io_speech="";
 		private string var__io_spch="";
 		private string var__io_lastext="";
-		private string[] var__updater_temp;
+		private string[] var__updater_versioninfo;
 		private int err_emailer_sendthemessage_click=0;
 		private int err_emailer_softwaremessage=0;
 		private int err_updater_check=0;
@@ -294,7 +294,7 @@ namespace Dbasic {
 
 			var__updater_onlycheck="false";
 
-			var__updater_temp=new string[0];
+			var__updater_versioninfo=new string[0];
 
 			if(htControls["__updater_featurese"]!=null) {
 				CEnhancedObject.htShemotAzamim.Remove(htControls["__updater_featurese"]);
@@ -477,13 +477,13 @@ namespace Dbasic {
 			__io_closeprogram.Click+=new System.EventHandler(CEnhancedObject.MetapelEruim);
 			__io_closeprogram.NewMenuItem("Close",bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("true".ToLower(cul)));
 			__io_mm.AddMenuItem(__io_closeprogram.ControlRef);
-			if(htControls["__io_mi2"]!=null) {
-				CEnhancedObject.htShemotAzamim.Remove(htControls["__io_mi2"]);
+			if(htControls["__io_options"]!=null) {
+				CEnhancedObject.htShemotAzamim.Remove(htControls["__io_options"]);
 			}
-			__io_mi2=new MainMenu.MenuItem();
-			htControls["__io_mi2"]=__io_mi2;
-			CEnhancedObject.htShemotAzamim[__io_mi2]="__io_mi2";
-			__io_mi2.NewMenuItem("Options",bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
+			__io_options=new MainMenu.MenuItem();
+			htControls["__io_options"]=__io_options;
+			CEnhancedObject.htShemotAzamim[__io_options]="__io_options";
+			__io_options.NewMenuItem("Options",bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)));
 			if(htControls["__io_sendmessage"]!=null) {
 				CEnhancedObject.htShemotAzamim.Remove(htControls["__io_sendmessage"]);
 			}
@@ -492,7 +492,7 @@ namespace Dbasic {
 			CEnhancedObject.htShemotAzamim[__io_sendmessage]="__io_sendmessage";
 			__io_sendmessage.Click+=new System.EventHandler(CEnhancedObject.MetapelEruim);
 			__io_sendmessage.NewMenuItem("Send Message to Blind Raldenex",bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("true".ToLower(cul)));
-			__io_mi2.AddMenuItem(__io_sendmessage.ControlRef);
+			__io_options.AddMenuItem(__io_sendmessage.ControlRef);
 			if(htControls["__io_checkforupdates"]!=null) {
 				CEnhancedObject.htShemotAzamim.Remove(htControls["__io_checkforupdates"]);
 			}
@@ -501,7 +501,7 @@ namespace Dbasic {
 			CEnhancedObject.htShemotAzamim[__io_checkforupdates]="__io_checkforupdates";
 			__io_checkforupdates.Click+=new System.EventHandler(CEnhancedObject.MetapelEruim);
 			__io_checkforupdates.NewMenuItem("Check for Updates",bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("true".ToLower(cul)));
-			__io_mi2.AddMenuItem(__io_checkforupdates.ControlRef);
+			__io_options.AddMenuItem(__io_checkforupdates.ControlRef);
 			if(htControls["__io_checkforannouncements"]!=null) {
 				CEnhancedObject.htShemotAzamim.Remove(htControls["__io_checkforannouncements"]);
 			}
@@ -510,8 +510,8 @@ namespace Dbasic {
 			CEnhancedObject.htShemotAzamim[__io_checkforannouncements]="__io_checkforannouncements";
 			__io_checkforannouncements.Click+=new System.EventHandler(CEnhancedObject.MetapelEruim);
 			__io_checkforannouncements.NewMenuItem("Check for Announcements",bool.Parse("true".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("false".ToLower(cul)),bool.Parse("true".ToLower(cul)));
-			__io_mi2.AddMenuItem(__io_checkforannouncements.ControlRef);
-			__io_mm.AddMenuItem(__io_mi2.ControlRef);
+			__io_options.AddMenuItem(__io_checkforannouncements.ControlRef);
+			__io_mm.AddMenuItem(__io_options.ControlRef);
 			__io_mm.AddMainMenu((Form)CEnhancedObject.GetControlStringOrRef("io","Form1"));
 			//******* delete any displayed history file
 			File.Delete(Path.Combine(b4pdir,"displayed.txt"));
@@ -1637,9 +1637,9 @@ namespace Dbasic {
 					System.GC.Collect();
 				}
 				File.Delete(Path.Combine(b4pdir,var__updater_upd));
-				var__updater_temp=a.Split("\r\n".ToCharArray());
-				if((!CompareEqual(var__updater_pversion,var__updater_temp[0])).ToString().ToLower(cul)=="true") {
-					c=((int)System.Windows.Forms.MessageBox.Show(var__updater_myappname + " version " + var__updater_temp[0] + " is now available! Would you like to read the changes and enhancements?","Updater",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString(cul);
+				var__updater_versioninfo=a.Split("\r\n".ToCharArray());
+				if((!CompareEqual(var__updater_pversion,var__updater_versioninfo[0])).ToString().ToLower(cul)=="true") {
+					c=((int)System.Windows.Forms.MessageBox.Show(var__updater_myappname + " version " + var__updater_versioninfo[0] + " is now available! Would you like to read the changes and enhancements?","Updater",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString(cul);
 
 					if(LCompareEqual(c,((int)DialogResult.Yes).ToString(cul))) {
 						__updater_showfeatures();
@@ -1662,7 +1662,7 @@ namespace Dbasic {
 		}
 		private string __updater_showfeatures() {
 			try {
-				__updater_updates.Text=var__updater_temp[3];
+				__updater_updates.Text=var__updater_versioninfo[3];
 
 				__updater_features.show();
 
@@ -1698,10 +1698,10 @@ namespace Dbasic {
 				check_error=1;
 				DOWNLOAD:;
 				__updater_files.Open("RenraDex.example","<update-ftp-user>","<update-ftp-password>");
-				__updater_files.GetFile(var__updater_temp[1],var__updater_temp[2]);
+				__updater_files.GetFile(var__updater_versioninfo[1],var__updater_versioninfo[2]);
 				__updater_files.Close();
 				//**** check if zip file has been downloaded
-				if(Other.SubString(var__updater_temp[1],var__updater_temp[1].Length-3,3)=="zip") {
+				if(Other.SubString(var__updater_versioninfo[1],var__updater_versioninfo[1].Length-3,3)=="zip") {
 					check_error=2;
 					if(htControls["__updater_dzip"]!=null) {
 						CEnhancedObject.htShemotAzamim.Remove(htControls["__updater_dzip"]);
@@ -1709,7 +1709,7 @@ namespace Dbasic {
 					__updater_dzip=new dzZipLib.dzZipLib();
 					htControls["__updater_dzip"]=__updater_dzip;
 					CEnhancedObject.htShemotAzamim[__updater_dzip]="__updater_dzip";
-					__updater_dzip.UnZipFiles(__updater_pathonly(var__updater_temp[2]),var__updater_temp[2]);
+					__updater_dzip.UnZipFiles(__updater_pathonly(var__updater_versioninfo[2]),var__updater_versioninfo[2]);
 				}
 				(System.Windows.Forms.MessageBox.Show("The update was installed successfully. To finish the update, the program must be restarted.","Update!",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 
@@ -1746,9 +1746,9 @@ namespace Dbasic {
 				return "";
 				RETRY_2:;
 				//********now to delete the zip
-				File.Delete(Path.Combine(b4pdir,var__updater_temp[2]));
+				File.Delete(Path.Combine(b4pdir,var__updater_versioninfo[2]));
 				//********reporting the unscessful or corrupted download
-				__emailer_softwaremessage(var__updater_temp[1] + " is reported as corrupted.");
+				__emailer_softwaremessage(var__updater_versioninfo[1] + " is reported as corrupted.");
 				(System.Windows.Forms.MessageBox.Show("The file that was downloaded is corrupted and has been reported to RenraDex. The program will continue after you push OK.","Update Unsuccessful",MessageBoxButtons.OK,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1) ).ToString();
 
 				return "";
